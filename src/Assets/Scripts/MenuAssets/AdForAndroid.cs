@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdForAndroid
+{
+    public AdForAndroid()
+    {
+        AppNext = new AdAppNext();
+    }
+
+    public AdAppNext AppNext { get; private set; }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class UfoStrike : MonoBehaviour 
+{
+    public bool kill;
+
+    void Update()
+    {
+        if (kill)
+            Destroy();
+    }
+
+    public void Destroy()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuButtonSoundSetting : MonoBehaviour
+{
+    void Start()
+    {
+        MenuButtonSound.ToggleTexturesForButtonSound();
+    }
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class MenuButtonTwitter : InputMenu
+{
+	private float _currentTime;
+	private bool _wasPressed;
+	public float unholdTimer = 0.5f;
+	
+	void Update()
+	{
+		if (_wasPressed)
+        {
+            _currentTime += Time.deltaTime;
+			if (_currentTime >= unholdTimer) 
+			{
+				_wasPressed = false;
+                _currentTime = 0.0f;
+				ButtonUp();
+			}
+        }
+	}
+	
+	void OnTouchStart()
+	{
+		ButtonDown();
+	}
+	
+	void OnTouchEnded()
+	{
+		ButtonUp();
+        Tap();
+	}
+	
+	void OnTouchHold()
+	{
+		_currentTime = 0.0f;
+	}
+	
+	private void Tap()
+	{
+		GetComponent<AudioSource>().Play();
+		Application.OpenURL("https://twitter.com/examplestudio");
+	}
+	
+	private void ButtonDown()
+	{
+		_wasPressed = true;
+        _currentTime = 0;
+		GetComponent<Animator>().SetTrigger("pressed");
+	}
+	
+	private void ButtonUp()
+	{
+		_wasPressed = false;
+		GetComponent<Animator>().SetTrigger("unpressed");
+	}
+}

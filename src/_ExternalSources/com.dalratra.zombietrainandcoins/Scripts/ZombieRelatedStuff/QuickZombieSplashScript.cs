@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class QuickZombieSplashScript : MonoBehaviour 
+{
+	public void DestroySplash () 
+	{
+		Destroy(this.gameObject, 1.2f);
+	}
+}
