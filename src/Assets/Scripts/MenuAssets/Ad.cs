@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public static class Ad
+{
+    static Ad()
+    {
+        ForAndroid = new AdForAndroid();
+    }
+
+    public static AdForAndroid ForAndroid { get; private set; }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum en_levels
+{
+	GAME = 1
+}
