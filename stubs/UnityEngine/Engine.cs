@@ -104,6 +104,12 @@ namespace UnityEngine
 			}
 		}
 
+		// host: the active objects of the scene
+		public static List<GameObject> SceneObjects()
+		{
+			return Objects.FindAll(go => go.activeInHierarchy && go.InScene);
+		}
+
 		// host: queues a tap on a world point; false where the point is off the screen
 		public static bool Tap(Vector2 worldPoint)
 		{

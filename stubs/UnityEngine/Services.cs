@@ -107,6 +107,11 @@ namespace UnityEngine
 		{
 			return Array.IndexOf(_layers, layerName);
 		}
+
+		public static string LayerToName(int layer)
+		{
+			return layer >= 0 && layer < _layers.Length ? _layers[layer] : "";
+		}
 	}
 
 	public static class Physics
