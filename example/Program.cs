@@ -166,7 +166,7 @@ public static class Program
 		}
 		foreach (ScoreFromZombie popup in Engine.SceneObjects().Select(go => go.GetComponent<ScoreFromZombie>()).Where(p => p != null))
 		{
-			screen.AppendFormat("score popup +{0} at {1}\n", Digits(popup.digits.Skip(1).ToArray()), popup.transform.position);
+			screen.AppendFormat("score popup {0} at {1}\n", Digits(popup.digits), popup.transform.position);
 		}
 	}
 

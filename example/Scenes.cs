@@ -235,6 +235,7 @@ public static class Scenes
 		ScoreFromZombie score = popup.AddComponent<ScoreFromZombie>();
 		score.digitsSprites = _digits;
 		score.digits = Digits("digit", popup, -0.3f, 0, 3);
+		score.digits[0].GetComponent<SpriteRenderer>().sprite = new Sprite { name = "+" };
 		popup.AddComponent<Animation>().AddClipEvent("", 0, go => go.SendMessage("KillYourself"));
 		return popup;
 	}

@@ -61,7 +61,7 @@ static class Play
 
 	public static GameObject[] Zombies(string kind = "")
 	{
-		return GameObject.FindGameObjectsWithTag("Zombie").Where(z => z.name.StartsWith("Zombie" + kind) && z.transform.position.y < 5).ToArray();
+		return GameObject.FindGameObjectsWithTag("Zombie").Where(z => z.name.StartsWith("Zombie" + kind) && z.transform.position.y < 4).ToArray();
 	}
 
 	public static GameObject[] Graves(int state, int creature = 0)
