@@ -236,6 +236,8 @@ public static class Scenes
 		score.digitsSprites = _digits;
 		score.digits = Digits("digit", popup, -0.3f, 0, 3);
 		score.digits[0].GetComponent<SpriteRenderer>().sprite = new Sprite { name = "+" };
+		Sprite blank = new Sprite { name = "" };
+		score.digits[1].GetComponent<SpriteRenderer>().sprite = score.digits[2].GetComponent<SpriteRenderer>().sprite = blank;
 		popup.AddComponent<Animation>().AddClipEvent("", 0, go => go.SendMessage("KillYourself"));
 		return popup;
 	}
