@@ -132,7 +132,6 @@ namespace UnityEngine
 
 		public bool GetBool(string name) { return Get<bool>(name); }
 		public int GetInteger(string name) { return Get<int>(name); }
-		public float GetFloat(string name) { return Get<float>(name); }
 
 		T Get<T>(string name)
 		{

@@ -73,11 +73,6 @@ namespace UnityEngine
 		{
 			return _id;
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -90,8 +85,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

@@ -37,7 +37,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
@@ -49,7 +48,6 @@ namespace UnityEngine
 		static List<Touch> _next = new List<Touch>();
 		static readonly HashSet<KeyCode> _keys = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> _nextKeys = new HashSet<KeyCode>();
-		static int _lastFingerId;
 
 		public static int touchCount { get { return _touches.Count; } }
 
@@ -65,7 +63,7 @@ namespace UnityEngine
 
 		internal static void Tap(Vector2 screenPoint)
 		{
-			_next.Add(new Touch { fingerId = ++_lastFingerId, position = screenPoint, phase = TouchPhase.Began });
+			_next.Add(new Touch { position = screenPoint, phase = TouchPhase.Began });
 		}
 
 		internal static void PressKey(KeyCode key)
@@ -81,7 +79,7 @@ namespace UnityEngine
 			{
 				if (t.phase == TouchPhase.Began)
 				{
-					_next.Add(new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Ended });
+					_next.Add(new Touch { position = t.position, phase = TouchPhase.Ended });
 				}
 			}
 			_keys.Clear();
