@@ -185,17 +185,14 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours(bool started)
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject go in Objects)
+			foreach (GameObject go in SceneObjects())
 			{
-				if (go.activeInHierarchy && go.InScene)
+				foreach (Component c in go._components)
 				{
-					foreach (Component c in go._components)
+					MonoBehaviour b = c as MonoBehaviour;
+					if (b != null && b._awoken && (b._started || !started))
 					{
-						MonoBehaviour b = c as MonoBehaviour;
-						if (b != null && b._awoken && (b._started || !started))
-						{
-							found.Add(b);
-						}
+						found.Add(b);
 					}
 				}
 			}
@@ -507,10 +504,10 @@ namespace UnityEngine
 		internal static List<Collider> Colliders()
 		{
 			List<Collider> found = new List<Collider>();
-			foreach (GameObject go in Objects)
+			foreach (GameObject go in SceneObjects())
 			{
 				Collider c = go.GetComponent<Collider>();
-				if (c != null && c.enabled && go.activeInHierarchy && go.InScene)
+				if (c != null && c.enabled)
 				{
 					found.Add(c);
 				}
