@@ -190,9 +190,7 @@ public static class Program
 	static bool Tappable(GameObject go)
 	{
 		Collider c = go.GetComponent<Collider>();
-		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-		return c != null && c.enabled && _tappableLayers.Contains(LayerMask.LayerToName(go.layer))
-		    && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
+		return c != null && c.enabled && _tappableLayers.Contains(LayerMask.LayerToName(go.layer)) && Engine.OnScreen(go.transform.position);
 	}
 
 	static string State(GameObject go)

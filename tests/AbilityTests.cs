@@ -69,13 +69,12 @@ public class AbilityTests
 		Play.StartGame();
 		GameObject lowest = null;
 		GameObject[] near = null;
-		for (int i = 0; near == null || near.Length == 0; i++)
+		Play.WaitFor(() =>
 		{
-			Assert.True(i < 200);
-			Play.Wait(0.1f);
 			lowest = Play.Zombies("Simple").OrderBy(z => z.transform.position.y).FirstOrDefault();
 			near = lowest == null ? null : Overlapping(lowest.transform.FindChild("lightningTrigger").GetComponent<Collider>(), Play.Zombies("Simple").Where(z => z != lowest).ToArray());
-		}
+			return near != null && near.Length > 0;
+		}, 20);
 		Fire(Abilities().lightningPrefab);
 		Assert.True(lowest.GetComponent<Animator>().GetBool("Lightning"));
 		Play.Wait(0.2f);

@@ -9,18 +9,9 @@ public class GameTests
 		return Play.Digits(data.min1, data.min2, data.sec1, data.sec2);
 	}
 
-	static void WaitFor(System.Func<bool> done, float seconds)
-	{
-		for (float t = 0; !done(); t += 0.1f)
-		{
-			Assert.True(t < seconds, "not reached in " + seconds + " s");
-			Play.Wait(0.1f);
-		}
-	}
-
 	static void WaitForGameOver()
 	{
-		WaitFor(() => UnityEngine.Time.timeScale == 0, 60);
+		Play.WaitFor(() => UnityEngine.Time.timeScale == 0, 60);
 	}
 
 	[Fact]
@@ -87,12 +78,12 @@ public class GameTests
 		GateLogic gate = Play.Get<GateLogic>("GatesTrigger");
 		GameObject animator = GameObject.Find("GatesAnimator");
 		GateAnimationLogic gateAnimation = animator.GetComponent<GateAnimationLogic>();
-		WaitFor(() => gate.GateHealth < 100, 20);
+		Play.WaitFor(() => gate.GateHealth < 100, 20);
 		Assert.True(animator.GetComponent<Animator>().GetBool("Shake"));
 		Assert.True(gateAnimation.RedLight.GetComponent<SpriteRenderer>().color.a > 0);
 		Assert.False(animator.GetComponent<Animator>().GetBool("Break"));
 
-		WaitFor(() => gate.GateHealth <= 0, 30);
+		Play.WaitFor(() => gate.GateHealth <= 0, 30);
 		Assert.True(animator.GetComponent<Animator>().GetBool("Break"));
 		Assert.True(gateAnimation.stoneLeft.GetComponentInChildren<Collider2D>().enabled);
 		Assert.False(gateAnimation.stoneRight.GetComponentInChildren<Rigidbody2D>().isKinematic);
@@ -137,7 +128,7 @@ public class GameTests
 	public void TappedZombiesDieAndScore()
 	{
 		Play.StartGame();
-		WaitFor(() => Play.Zombies("Simple").Length > 0, 8);
+		Play.WaitFor(() => Play.Zombies("Simple").Length > 0, 8);
 		GameObject simple = Play.Zombies("Simple")[0];
 		Play.Tap(simple);
 		Assert.Equal("10", Play.Score());
@@ -175,14 +166,14 @@ public class GameTests
 	public void GraveCreaturesDigOutAndADeadDiggerEndsTheGame()
 	{
 		Play.StartGame();
-		WaitFor(() => Play.Graves(1).Length > 0, 10);
-		WaitFor(() => Play.Graves(2).Length > 0, 10);
+		Play.WaitFor(() => Play.Graves(1).Length > 0, 10);
+		Play.WaitFor(() => Play.Graves(2).Length > 0, 10);
 		GameObject grave = Play.Graves(2)[0];
 		Play.Tap(grave);
 		Assert.Equal("10", Play.Score());
 		Assert.Equal(0, grave.GetComponent<Animator>().GetInteger("State"));
 
-		WaitFor(() => Play.Graves(3).Length > 0, 20);
+		Play.WaitFor(() => Play.Graves(3).Length > 0, 20);
 		grave = Play.Graves(3)[0];
 		Play.Wait(0.75f);
 		Assert.Contains(Play.Zombies("Simple"), z => Vector3.Distance(z.transform.position, grave.transform.position) < 0.5f);
@@ -211,7 +202,7 @@ public class GameTests
 		Assert.Equal(1, UnityEngine.Time.timeScale);
 		Assert.False(menu.pauseScreen.activeSelf);
 
-		WaitFor(() => Play.Zombies().Length > 0, 6);
+		Play.WaitFor(() => Play.Zombies().Length > 0, 6);
 		Play.Back();
 		Assert.True(menu.pauseScreen.activeSelf);
 		Play.Tap(Play.Zombies()[0]);
@@ -280,7 +271,7 @@ public class GameTests
 	{
 		Play.StartGame();
 		GameObject upper = null, lower = null;
-		WaitFor(() =>
+		Play.WaitFor(() =>
 		{
 			GameObject[] left = Play.Zombies().Where(z => z.transform.position.x < 0).OrderBy(z => z.transform.position.y).ToArray();
 			lower = left.FirstOrDefault();

@@ -32,6 +32,15 @@ static class Play
 		Engine.Run(seconds);
 	}
 
+	public static void WaitFor(Func<bool> done, float seconds)
+	{
+		for (float t = 0; !done(); t += 0.1f)
+		{
+			Assert.True(t < seconds, "not reached in " + seconds + " s");
+			Wait(0.1f);
+		}
+	}
+
 	public static void Tap(Vector2 worldPoint)
 	{
 		Assert.True(Engine.Tap(worldPoint));

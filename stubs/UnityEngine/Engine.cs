@@ -110,15 +110,21 @@ namespace UnityEngine
 			return Objects.FindAll(go => go.activeInHierarchy && go.InScene);
 		}
 
+		// host: whether the main camera shows the world point
+		public static bool OnScreen(Vector3 worldPoint)
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(worldPoint);
+			return p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
+		}
+
 		// host: queues a tap on a world point; false where the point is off the screen
 		public static bool Tap(Vector2 worldPoint)
 		{
-			Vector3 p = Camera.main.WorldToScreenPoint(worldPoint);
-			if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height)
+			if (!OnScreen(worldPoint))
 			{
 				return false;
 			}
-			Input.Tap(p);
+			Input.Tap(Camera.main.WorldToScreenPoint(worldPoint));
 			return true;
 		}
 
