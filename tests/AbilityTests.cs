@@ -150,7 +150,7 @@ public class AbilityTests
 	public void MusicMakesZombiesAndGravesDanceForItsTime()
 	{
 		Play.StartGame();
-		Play.Wait(12);
+		Play.Wait(14);
 		AudioSource soundtrack = Play.Get<AudioSource>("$SoundControllers");
 		GameObject[] atGates = Play.Zombies().Where(z => z.transform.position.y < -2.7f).ToArray();
 		GameObject walker = Play.Zombies().OrderBy(z => z.transform.position.y).Last();
@@ -170,8 +170,19 @@ public class AbilityTests
 		Assert.True(soundtrack.volume < 1);
 		Assert.Equal(at.y, walker.transform.position.y);
 
-		Play.Wait(5);
-		Assert.True(walker.transform.position.y < at.y);
+		// lightning in the dance's last second: the zombies it strikes stay dying when the dance stops, the others walk on
+		System.Collections.Generic.Dictionary<GameObject, float> heights = Play.Zombies().ToDictionary(z => z, z => z.transform.position.y);
+		Play.Wait(4.3f);
+		Fire(Abilities().lightningPrefab);
+		Play.Wait(0.6f);
+		Assert.False(GameObject.Find("dance_bonus").GetComponent<Collider>().enabled);
+		GameObject[] struck = heights.Keys.Where(z => !Dead(z) && z.GetComponent<Animator>().GetBool("Lightning")).ToArray();
+		Assert.NotEmpty(struck);
+		Assert.All(struck, z => Assert.Equal(heights[z], z.transform.position.y));
+		Play.Wait(0.1f);
+		GameObject[] walkers = heights.Keys.Where(z => !Dead(z) && !struck.Contains(z)).ToArray();
+		Assert.NotEmpty(walkers);
+		Assert.All(walkers, z => Assert.True(z.transform.position.y < heights[z]));
 		Assert.All(GameObject.FindGameObjectsWithTag("Grave"), g => Assert.False(g.GetComponent<Animator>().GetBool("Dance")));
 		Play.Wait(3);
 		Assert.Equal(1, soundtrack.volume);

@@ -46,6 +46,7 @@ public class ZombieLogic : MonoBehaviour
 
     private ZombieLogic.en_ZombiePosition _originPos;
     private ZombieLogic.en_ZombieState    _currentZombieState;
+    private ZombieLogic.en_ZombieState    _stateBeforeDance;
 
     private Animator _globalAnimator;
     private Animator _headAnimator;
@@ -448,6 +449,7 @@ public class ZombieLogic : MonoBehaviour
     //dance
     public void Dance()
     {
+        _stateBeforeDance = _currentZombieState;
         _currentZombieState = en_ZombieState.DANCING;
 
         _headAnimator.SetBool("Dance", true);
@@ -455,7 +457,8 @@ public class ZombieLogic : MonoBehaviour
     }
     public void StopDancing()
     {
-        _currentZombieState = en_ZombieState.MOVING;
+        if (_currentZombieState == en_ZombieState.DANCING)
+            _currentZombieState = _stateBeforeDance;
 
         _headAnimator.SetBool("Dance", false);
         _globalAnimator.SetBool("Dance", false);
