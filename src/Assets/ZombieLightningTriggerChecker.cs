@@ -15,6 +15,7 @@ public class ZombieLightningTriggerChecker : MonoBehaviour
     }
     public void DisableLightningTrigger()
     {
+        _start = false;
         this.collider.enabled = false;
     }
     public void MakeAction()
