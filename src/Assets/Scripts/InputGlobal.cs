@@ -30,11 +30,11 @@ public class InputGlobal : MonoBehaviour {
 			for(int i=0; i<Input.touchCount; i++){
 				RaycastHit hit;
 				if(!Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, 100, layerMask)){
-					return;
+					continue;
 				}
 				
 				if(hit.transform.gameObject != gameObject){
-					return;
+					continue;
 				}
 				
 				
@@ -56,11 +56,11 @@ public class InputGlobal : MonoBehaviour {
 			
 				RaycastHit hit;
 				if(!Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, 100, layerMask)){
-					return;
+					continue;
 				}
 				
 				if(hit.transform.gameObject != gameObject){
-					return;
+					continue;
 				}
 				
 				if(Input.GetTouch(i).phase == TouchPhase.Began){
@@ -81,10 +81,10 @@ public class InputGlobal : MonoBehaviour {
 			
 				RaycastHit hit;
 				if(!Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, 100, layerMask)){
-					return;
+					continue;
 				}
 				if(hit.transform.gameObject != gameObject){
-					return;
+					continue;
 				}
 				
 				if(Input.GetTouch(i).phase == TouchPhase.Began){
