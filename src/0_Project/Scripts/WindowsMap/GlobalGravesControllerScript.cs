@@ -59,6 +59,10 @@ public class GlobalGravesControllerScript : MonoBehaviour
 		{
 			for (int i = 0; i < Graves.Length; i++)
 			{
+				if(Graves[i].GetComponent<SimpleGraveLogic>().IsWorkingNow())
+				{
+					continue;
+				}
 				_graveIsReady[i] = true;
 				_graveTimers[i] = UnityEngine.Random.Range(2.0f, 8.0f);
 			}
