@@ -26,7 +26,7 @@ public static class Program
 		foreach (string arg in args)
 		{
 			RuntimePlatform platform;
-			if (Enum.TryParse(arg, out platform))
+			if (Enum.IsDefined(typeof(RuntimePlatform), arg) && Enum.TryParse(arg, out platform))
 			{
 				Application.platform = platform;
 			}
