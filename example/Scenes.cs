@@ -351,10 +351,10 @@ public static class Scenes
 		dance.tag = "Bonus";
 		dance.AddComponent<AudioSource>();
 		Collider fog = Box(dance, 6.5f, 10, true);
-		GameObject line = Obj("Line_Killer", dance, 0, -3.2f);
+		GameObject line = Obj("Line_Killer", null, 0, -3.2f);
 		line.tag = "Bonus";
 		Collider killer = Box(line, 6.5f, 0.4f, true);
-		killer.enabled = false;
+		fog.enabled = killer.enabled = false;
 		DancingZombies dancing = dance.AddComponent<DancingZombies>();
 		dancing.WorkingTime = 6;
 		dancing.gravesHittedByDance = graves;
