@@ -35,33 +35,33 @@ public class MenuBestTimeLogic : MonoBehaviour {
 	
 	void ShowScore()
 	{
-		int temp;
-		int __MM01;
+		int minsTens;
+		int minsUnits;
 		
 		if(_time.x < 10)
 		{
-			temp = 0;
-			__MM01 = (int)_time.x;
+			minsTens = 0;
+			minsUnits = (int)_time.x;
 		}else{
-			temp = int.Parse(_time.x.ToString()[0].ToString());
-			__MM01 = int.Parse(_time.x.ToString()[1].ToString());
+			minsTens = int.Parse(_time.x.ToString()[0].ToString());
+			minsUnits = int.Parse(_time.x.ToString()[1].ToString());
 		}
 		
-		int __SS01;
-		int __SS02;
+		int secsTens;
+		int secsUnits;
 		
 		if(_time.y < 10)
 		{
-			__SS01 = 0;
-			__SS02 = (int)_time.y;
+			secsTens = 0;
+			secsUnits = (int)_time.y;
 		}else{
-			__SS01 = int.Parse(_time.y.ToString()[0].ToString());
-			__SS02 = int.Parse(_time.y.ToString()[1].ToString());
+			secsTens = int.Parse(_time.y.ToString()[0].ToString());
+			secsUnits = int.Parse(_time.y.ToString()[1].ToString());
 		}
 		
-		MM01.GetComponent<SpriteRenderer>().sprite = numberSprites[temp];
-		MM02.GetComponent<SpriteRenderer>().sprite = numberSprites[__MM01];
-		SS01.GetComponent<SpriteRenderer>().sprite = numberSprites[__SS01];
-		SS02.GetComponent<SpriteRenderer>().sprite = numberSprites[__SS02];
+		MM01.GetComponent<SpriteRenderer>().sprite = numberSprites[minsTens];
+		MM02.GetComponent<SpriteRenderer>().sprite = numberSprites[minsUnits];
+		SS01.GetComponent<SpriteRenderer>().sprite = numberSprites[secsTens];
+		SS02.GetComponent<SpriteRenderer>().sprite = numberSprites[secsUnits];
 	}
 }

@@ -38,10 +38,10 @@ public class GameProcessControllerScript : MonoBehaviour
 			_gravesScript = obj.GetComponent<GlobalGravesControllerScript>();
 		}
 
-		GameObject obj2 = GameObject.Find ("$SoundControllers");
-		cs_Debug.Assert(obj2, 
+		GameObject soundControllersObj = GameObject.Find ("$SoundControllers");
+		cs_Debug.Assert(soundControllersObj, 
 		                "Music controller not found [GameProcessControllerScript::Start()]");
-		_gameMusic = obj2.GetComponent<AudioSource>();
+		_gameMusic = soundControllersObj.GetComponent<AudioSource>();
 
 		_delay = 4;
 	}

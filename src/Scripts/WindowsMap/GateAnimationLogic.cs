@@ -33,10 +33,10 @@ public class GateAnimationLogic : MonoBehaviour
 	{
 		if(_gateStriked == true)
 		{
-			Color ll = _redLightSpriteRenderer.color;
-			ll.a -= 0.006f;
-			_redLightSpriteRenderer.color = ll;
-			if(ll.a <= 0)
+			Color redLightColor = _redLightSpriteRenderer.color;
+			redLightColor.a -= 0.006f;
+			_redLightSpriteRenderer.color = redLightColor;
+			if(redLightColor.a <= 0)
 			{
 				_gateStriked = false;
 			}

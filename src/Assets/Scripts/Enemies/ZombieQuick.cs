@@ -385,9 +385,9 @@ public class ZombieQuick : MonoBehaviour
 
 	private void IncreaseScore(int score)
 	{
-		GameObject temp = Instantiate(scorePointsPrefab, transform.position + Vector3.up, Quaternion.identity) as GameObject;
-		ScoreFromZombie.ScoreStruct temp1 = new ScoreFromZombie.ScoreStruct{ScorePoints = score, ScoreColor = Colors.GetColor(Colors.en_Colors.BLUE)};
-		temp.SendMessage("StartAction", temp1, SendMessageOptions.DontRequireReceiver);
+		GameObject scorePointsObj = Instantiate(scorePointsPrefab, transform.position + Vector3.up, Quaternion.identity) as GameObject;
+		ScoreFromZombie.ScoreStruct scoreStruct = new ScoreFromZombie.ScoreStruct{ScorePoints = score, ScoreColor = Colors.GetColor(Colors.en_Colors.BLUE)};
+		scorePointsObj.SendMessage("StartAction", scoreStruct, SendMessageOptions.DontRequireReceiver);
 		_scoreCoins.AddScore(score);
 	}
 

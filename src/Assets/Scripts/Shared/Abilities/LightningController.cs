@@ -5,7 +5,7 @@ public class LightningController : MonoBehaviour
     private const float LIGHTNING_Y_OFFSET = -1.7f;
     private Vector2 _zombiePos;
 
-    private Transform _lightinig;
+    private Transform _lightning;
 
     public float lightningWorkInSecs = 6f;
 
@@ -17,7 +17,7 @@ public class LightningController : MonoBehaviour
 	// Use this for initialization
 	private void Start () 
     {
-        _lightinig = transform.FindChild("Cloud_lightning");
+        _lightning = transform.FindChild("Cloud_lightning");
         _animator = GetComponent<Animator>();
 
         _lightningOffset = new Vector3(0, LIGHTNING_Y_OFFSET);
@@ -45,11 +45,11 @@ public class LightningController : MonoBehaviour
                     if (!zombies[i].name.Equals("ZombieSimple(Clone)") && !zombies[i].name.Equals("ZombieSimple"))
                         continue;
 
-                float currnetLowest = zombies[i].transform.position.y;
+                float currentLowest = zombies[i].transform.position.y;
 
-                if (currnetLowest >= lowest) continue;
+                if (currentLowest >= lowest) continue;
 
-                lowest = currnetLowest;
+                lowest = currentLowest;
                 index = i;
             }
 
@@ -86,13 +86,13 @@ public class LightningController : MonoBehaviour
 
     public void LightingStrike()
     {
-        _lightinig.transform.position = _zombiePos - _lightningOffset;
-        _lightinig.GetComponent<SpriteRenderer>().enabled = true;
+        _lightning.transform.position = _zombiePos - _lightningOffset;
+        _lightning.GetComponent<SpriteRenderer>().enabled = true;
     }
   
     public void HideLightning()
     {
-        _lightinig.transform.position = Vector2.zero;
-        _lightinig.GetComponent<SpriteRenderer>().enabled = false;
+        _lightning.transform.position = Vector2.zero;
+        _lightning.GetComponent<SpriteRenderer>().enabled = false;
     }
 }
