@@ -32,8 +32,6 @@ public class GameData : MonoBehaviour
 	private void Start()
 	{
 		currentGameState = en_GameStates.PLAYING;
-		GameObject gameControllerObj = GameObject.Find("$GameController");
-		GameData gameDataScript = gameControllerObj.GetComponent<GameData>();
 
 		_gates = GameObject.Find("GatesTrigger").GetComponent<GateLogic>();
 		_ingameMenu = GameObject.Find("$MenuScreens").GetComponent<MenuGameLogic>();

@@ -24,7 +24,7 @@ public class SoundControllerScript : MonoBehaviour
 		{
 			timeToAction += Time.deltaTime;
 			
-			if (timeToAction < SoundControllerScript.MAX_TIME_TO_ACTION)
+			if (timeToAction < MAX_TIME_TO_ACTION)
 			{
 				return;
 			}

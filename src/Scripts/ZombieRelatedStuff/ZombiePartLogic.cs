@@ -30,21 +30,21 @@ public class ZombiePartLogic : MonoBehaviour
 		{
 			case en_PartType.LEFT_UP:
 			case en_PartType.LEFT_DOWN:
-				forceForAdd.x = UnityEngine.Random.Range(-ZombiePartLogic.MIN_EXPLODE_RANGE, 0.0f);
-				forceForAdd.y = UnityEngine.Random.Range(ZombiePartLogic.MIN_EXPLODE_RANGE, ZombiePartLogic.MAX_EXPLODE_RANGE);
-				torque = UnityEngine.Random.Range(ZombiePartLogic.MIN_TORQUE, ZombiePartLogic.MAX_TORQUE);
+				forceForAdd.x = UnityEngine.Random.Range(-MIN_EXPLODE_RANGE, 0.0f);
+				forceForAdd.y = UnityEngine.Random.Range(MIN_EXPLODE_RANGE, MAX_EXPLODE_RANGE);
+				torque = UnityEngine.Random.Range(MIN_TORQUE, MAX_TORQUE);
 				break;
 			
 			case en_PartType.RIGHT_UP:
 			case en_PartType.RIGHT_DOWN:
-				forceForAdd.x = UnityEngine.Random.Range(0.0f, ZombiePartLogic.MIN_EXPLODE_RANGE);
-				forceForAdd.y = UnityEngine.Random.Range(ZombiePartLogic.MIN_EXPLODE_RANGE, ZombiePartLogic.MAX_EXPLODE_RANGE);
-				torque = UnityEngine.Random.Range(-ZombiePartLogic.MAX_TORQUE, -ZombiePartLogic.MIN_TORQUE);
+				forceForAdd.x = UnityEngine.Random.Range(0.0f, MIN_EXPLODE_RANGE);
+				forceForAdd.y = UnityEngine.Random.Range(MIN_EXPLODE_RANGE, MAX_EXPLODE_RANGE);
+				torque = UnityEngine.Random.Range(-MAX_TORQUE, -MIN_TORQUE);
 				break;
 		}
 		
 		
 		rigidbody2D.AddTorque(torque);
-		rigidbody2D.AddForce(forceForAdd * (float)UnityEngine.Random.Range(100, 200));
+		rigidbody2D.AddForce(forceForAdd * UnityEngine.Random.Range(100, 200));
 	}
 }
