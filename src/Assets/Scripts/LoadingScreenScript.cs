@@ -38,6 +38,6 @@ public class LoadingScreenScript : MonoBehaviour {
 	
 	void LoadGameLevel()
 	{
-		Application.LoadLevel(1);
+		Application.LoadLevel((int)en_levels.GAME);
 	}
 }
