@@ -1,6 +1,6 @@
 // The host's part of the game's two scenes, which are engine files and are not written: level 0 (the menu)
 // and level 1 (the game), built from the real components with the names the scripts look up and the plainest
-// inspector values that work. Sprites and clips are blank placeholders. Where a job needs what one of the
+// inspector values that work. Sprites and clips are blank placeholders. Where the game needs what one of the
 // game's clips does, it is registered on that object's Animator (ClipPlayer.AddClipEvent), and nothing more.
 using System;
 using System.Linq;

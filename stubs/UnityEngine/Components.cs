@@ -75,7 +75,7 @@ namespace UnityEngine
 		public Action<GameObject> Action;
 	}
 
-	// host: clips are engine assets and are not rebuilt; what a clip does that a job's result needs
+	// host: clips are engine assets and are not rebuilt; what a clip does that the game needs
 	// (an animation event, moving or switching on a part) is registered by the host for the parameter
 	// that starts the clip, and runs that many seconds (scaled) after the clip starts.
 	public abstract class ClipPlayer : Behaviour
